@@ -24,16 +24,16 @@ public class JobTests {
 
 	/// <summary>Runs the commands and returns the lines they printed.</summary>
 	string[] Run(params string[] commands) {
-		output.GetStringBuilder().Clear();
-		foreach (string command in commands) {
-			player.Command(command);
-		}
-		return output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+		return Printed(() => Array.ForEach(commands, player.Command));
 	}
 
 	string[] Open(string scene) {
+		return Printed(() => player.Load(scene));
+	}
+
+	string[] Printed(Action action) {
 		output.GetStringBuilder().Clear();
-		player.Load(scene);
+		action();
 		return output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
 	}
 
