@@ -7,7 +7,8 @@ using UnityEngine;
 
 /// <summary>
 /// Loads scenes and runs frames as the Unity player does: one script a scene, its inspector fields
-/// filled with blank placeholders, Awake and Start, then Update and OnGUI once a frame.
+/// filled with blank placeholders, Awake and Start, then Update and OnGUI once a frame. After a frame,
+/// a page opened pauses the game and the user comes straight back, and the coroutines' waits pass.
 /// </summary>
 public class Player {
 	static readonly Dictionary<string, Type> scenes = new Dictionary<string, Type> {
@@ -46,6 +47,12 @@ public class Player {
 		Call("OnGUI");
 		Input.press = null;
 		Input.keyDown = null;
+		if (Application.openedURL != null) {
+			Application.openedURL = null;
+			Call("OnApplicationPause", true);
+			Call("OnApplicationPause", false);
+		}
+		script.WaitOut();
 		string next = Application.levelToLoad;
 		Application.levelToLoad = null;
 		if (Application.quitting) {
@@ -71,10 +78,10 @@ public class Player {
 		}
 	}
 
-	void Call(string method) {
+	void Call(string method, params object[] arguments) {
 		MethodInfo found = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		if (found != null) {
-			found.Invoke(script, null);
+			found.Invoke(script, arguments);
 		}
 	}
 }

@@ -78,7 +78,7 @@ public class LevelSelect : MonoBehaviour {
 			// The large spinner covers the blocking load of the next scene.
 			Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 			Handheld.StartActivityIndicator();
-			Application.LoadLevel("Level1");
+			StartCoroutine(loadaftersound("Level1"));
 		}		
 		// Stars come from the level's own key. Only the values 1, 2 and 3 pick a texture; 0 or a
 		// missing key shows star0.
@@ -109,7 +109,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level2");
+				StartCoroutine(loadaftersound("Level2"));
 			}		
 			
 			if(PlayerPrefs.GetInt("Level2")>0){
@@ -139,7 +139,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level3");
+				StartCoroutine(loadaftersound("Level3"));
 			}
 			if(PlayerPrefs.GetInt("Level3")>0){
 				if(PlayerPrefs.GetInt("Level3")==3){
@@ -166,7 +166,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level4");
+				StartCoroutine(loadaftersound("Level4"));
 			}
 			if(PlayerPrefs.GetInt("Level4")>0){
 				if(PlayerPrefs.GetInt("Level4")==3){
@@ -196,7 +196,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level5");
+				StartCoroutine(loadaftersound("Level5"));
 			}
 			if(PlayerPrefs.GetInt("Level5")>0){
 				if(PlayerPrefs.GetInt("Level5")==3){
@@ -225,7 +225,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level6");
+				StartCoroutine(loadaftersound("Level6"));
 			}
 			if(PlayerPrefs.GetInt("Level6")>0){
 				if(PlayerPrefs.GetInt("Level6")==3){
@@ -254,7 +254,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level7");
+				StartCoroutine(loadaftersound("Level7"));
 			}
 			if(PlayerPrefs.GetInt("Level7")>0){
 				if(PlayerPrefs.GetInt("Level7")==3){
@@ -282,7 +282,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level8");
+				StartCoroutine(loadaftersound("Level8"));
 			}
 			if(PlayerPrefs.GetInt("Level8")>0){
 				if(PlayerPrefs.GetInt("Level8")==3){
@@ -312,7 +312,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level9");
+				StartCoroutine(loadaftersound("Level9"));
 			}
 			if(PlayerPrefs.GetInt("Level9")>0){
 				if(PlayerPrefs.GetInt("Level9")==3){
@@ -340,7 +340,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level10");
+				StartCoroutine(loadaftersound("Level10"));
 			}
 			
 			if(PlayerPrefs.GetInt("Level10")>0){
@@ -369,7 +369,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level11");
+				StartCoroutine(loadaftersound("Level11"));
 			}
 			if(PlayerPrefs.GetInt("Level11")>0){
 				if(PlayerPrefs.GetInt("Level11")==3){
@@ -396,7 +396,7 @@ public class LevelSelect : MonoBehaviour {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("Level12");
+				StartCoroutine(loadaftersound("Level12"));
 			}
 			if(PlayerPrefs.GetInt("Level12")>0){
 				if(PlayerPrefs.GetInt("Level12")==3){
@@ -425,7 +425,7 @@ public class LevelSelect : MonoBehaviour {
 			}
 			Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 			Handheld.StartActivityIndicator();
-			Application.LoadLevel("MainMenu");
+			StartCoroutine(loadaftersound("MainMenu"));
 		}
 		
 		// Restored last so every element above is drawn with the scaled matrix.
@@ -439,6 +439,19 @@ public class LevelSelect : MonoBehaviour {
 	{	
 		audio.PlayOneShot(btnsound);	
 		yield return new WaitForSeconds(2);
+	}
+
+	/// <summary>
+	/// Requests the scene load once the click has had the same 2 seconds, as the load destroys this
+	/// object and cuts the sound off. With sound off it loads at once.
+	/// </summary>
+	IEnumerator loadaftersound(string level)
+	{
+		if(PlayerPrefs.GetInt("sound")==1)
+		{
+			yield return new WaitForSeconds(2);
+		}
+		Application.LoadLevel(level);
 	}
 	
 }

@@ -76,7 +76,7 @@ void Start () {
 			}
 			Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 			Handheld.StartActivityIndicator();
-			Application.LoadLevel("Levels");
+			StartCoroutine(loadaftersound("Levels"));
 		}
 		if(GUI.Button(new Rect(originalWidth-363,389,363,77),"",more))
 		{
@@ -132,7 +132,7 @@ void Start () {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				Application.LoadLevel("MainMenu");
+				StartCoroutine(loadaftersound("MainMenu"));
 			}
 						
 			if(GUI.Button(new Rect(175,originalHeight/2+49,194,64),"",yesstyle))		
@@ -148,7 +148,7 @@ void Start () {
 				}
 				Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 				Handheld.StartActivityIndicator();
-				// This opens the store search while the spinner started above stays on.
+				// This opens the store search; the spinner started above stops when the game comes back.
 				Application.OpenURL("https://play.google.com/store/search?q=examplegamestudio");
 			}
 			
@@ -164,5 +164,29 @@ void Start () {
 	{	
 		audio.PlayOneShot(btnsound);	
 		yield return new WaitForSeconds(2.5f);
+	}
+
+	/// <summary>
+	/// Same as in LevelSelect but after 2.5 seconds, the wait of waitforsound.
+	/// </summary>
+	IEnumerator loadaftersound(string level)
+	{
+		if(PlayerPrefs.GetInt("sound")==1)
+		{
+			yield return new WaitForSeconds(2.5f);
+		}
+		Application.LoadLevel(level);
+	}
+
+	/// <summary>
+	/// Coming back to the game, as from the store search of More apps, stops the spinner that was
+	/// started for it.
+	/// </summary>
+	void OnApplicationPause(bool paused)
+	{
+		if(!paused)
+		{
+			Handheld.StopActivityIndicator();
+		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: only the members that the scripts in src/ call, plus what the
-// example host sets (the screen, the press, the key) and reads (the scene asked for, quit). Nothing
-// is rendered or played: each draw, sound, spinner, URL, scene load and quit writes a line to
-// standard output, with rects in screen pixels after GUI.matrix.
+// example host sets (the screen, the press, the key), reads (the scene asked for, the page opened,
+// quit) and calls (the coroutines' waits). Nothing is rendered or played: each draw, sound, spinner,
+// URL, wait, scene load and quit writes a line to standard output, with rects in screen pixels after
+// GUI.matrix.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +14,8 @@ namespace UnityEngine {
 	public class GUIStyle { public string name; }
 
 	public class WaitForSeconds {
-		public WaitForSeconds(float seconds) {}
+		public readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	public enum KeyCode { Escape }
@@ -133,10 +135,37 @@ namespace UnityEngine {
 
 	public class MonoBehaviour {
 		public readonly AudioSource audio = new AudioSource();
+		/// <summary>The routines held by a wait, each with the time it ends, in seconds since this script started.</summary>
+		readonly List<KeyValuePair<float, IEnumerator>> waiting = new List<KeyValuePair<float, IEnumerator>>();
+		float clock;
 
-		/// <summary>Runs the routine up to its first yield; nothing resumes it, as no clock runs here.</summary>
+		/// <summary>Runs the routine up to its first yield, which holds it until WaitOut.</summary>
 		public void StartCoroutine(IEnumerator routine) {
-			routine.MoveNext();
+			if (routine.MoveNext()) {
+				waiting.Add(new KeyValuePair<float, IEnumerator>(clock + ((WaitForSeconds)routine.Current).seconds, routine));
+			}
+		}
+
+		/// <summary>
+		/// For the host after a frame: lets the waits pass, the soonest first, and runs each routine on.
+		/// A scene load asked for ends it, as the load destroys this script and its routines.
+		/// </summary>
+		public void WaitOut() {
+			while (waiting.Count > 0 && Application.levelToLoad == null) {
+				int soonest = 0;
+				for (int i = 1; i < waiting.Count; i++) {
+					if (waiting[i].Key < waiting[soonest].Key) {
+						soonest = i;
+					}
+				}
+				KeyValuePair<float, IEnumerator> next = waiting[soonest];
+				waiting.RemoveAt(soonest);
+				if (next.Key > clock) {
+					Console.WriteLine("wait " + (next.Key - clock).ToString(CultureInfo.InvariantCulture));
+					clock = next.Key;
+				}
+				StartCoroutine(next.Value);
+			}
 		}
 	}
 
@@ -150,11 +179,15 @@ namespace UnityEngine {
 		public static void StartActivityIndicator() {
 			Console.WriteLine("spinner " + style);
 		}
+
+		public static void StopActivityIndicator() {
+			Console.WriteLine("spinner stopped");
+		}
 	}
 
 	public static class Application {
-		/// <summary>Read by the host after a frame: the scene asked for, and whether quitting was asked.</summary>
-		public static string levelToLoad;
+		/// <summary>Read by the host after a frame: the scene asked for, the page opened, and whether quitting was asked.</summary>
+		public static string levelToLoad, openedURL;
 		public static bool quitting;
 
 		public static void LoadLevel(string name) {
@@ -163,6 +196,7 @@ namespace UnityEngine {
 		}
 
 		public static void OpenURL(string url) {
+			openedURL = url;
 			Console.WriteLine("open " + url);
 		}
 

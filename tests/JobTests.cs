@@ -68,7 +68,7 @@ public class JobTests {
 	public void PlayClicksSpinsAndLoadsLevels() {
 		Open("MainMenu");
 		string[] lines = Run("click 700 200");
-		Assert.Equal(new[] { "pressed play", "sound btnsound", "spinner Large", "load Levels", "scene Levels" }, Events(lines));
+		Assert.Equal(new[] { "pressed play", "sound btnsound", "spinner Large", "wait 2.5", "load Levels", "scene Levels" }, Events(lines));
 		Assert.Contains("label levelstyle \"SELECT LEVEL\" (312, 45, 400, 150)", lines);
 
 		Open("MainMenu");
@@ -78,13 +78,13 @@ public class JobTests {
 	[Fact]
 	public void MoreOpensTheSocialPage() {
 		Open("MainMenu");
-		Assert.Equal(new[] { "pressed more", "sound btnsound", "open https://www.facebook.com/examplegamestudio" }, Events(Run("click 700 400")));
+		Assert.Equal(new[] { "pressed more", "sound btnsound", "open https://www.facebook.com/examplegamestudio", "spinner stopped" }, Events(Run("click 700 400")));
 	}
 
 	[Fact]
 	public void RateOpensTheStorePage() {
 		Open("MainMenu");
-		Assert.Equal(new[] { "pressed rate", "sound btnsound", "open https://play.google.com/store/apps/details?id=com.examplegamestudio.SniperDeerHunting" },
+		Assert.Equal(new[] { "pressed rate", "sound btnsound", "open https://play.google.com/store/apps/details?id=com.examplegamestudio.SniperDeerHunting", "spinner stopped" },
 			Events(Run("click 50 100")));
 	}
 
@@ -105,10 +105,10 @@ public class JobTests {
 		Assert.Contains("draw dialogue (153, 174, 717, 358)", Run("back"));
 		string[] lines = Run("click 450 443");
 		Assert.Empty(Starting(lines, "button play"));
-		Assert.Equal(new[] { "pressed moreApps", "sound btnsound", "spinner Large", "open https://play.google.com/store/search?q=examplegamestudio" }, Events(lines));
+		Assert.Equal(new[] { "pressed moreApps", "sound btnsound", "spinner Large", "open https://play.google.com/store/search?q=examplegamestudio", "spinner stopped", "wait 2.5" }, Events(lines));
 
 		lines = Run("click 700 443");
-		Assert.Equal(new[] { "pressed nostyle", "sound btnsound", "spinner Large", "load MainMenu", "scene MainMenu", "interstitial requested", "interstitial shown" }, Events(lines));
+		Assert.Equal(new[] { "pressed nostyle", "sound btnsound", "spinner Large", "wait 2.5", "load MainMenu", "scene MainMenu", "interstitial requested", "interstitial shown" }, Events(lines));
 		Assert.Single(Starting(lines, "draw dialogue"));
 
 		Run("back");
@@ -145,7 +145,7 @@ public class JobTests {
 	public void OpenLevelButtonLoadsItsScene() {
 		PlayerPrefs.SetInt("PlayedLevels", 13);
 		Levels();
-		Assert.Equal(new[] { "pressed level12", "sound btnsound", "spinner Large", "load Level12", "scene Level12" }, Events(Run("click 800 600")));
+		Assert.Equal(new[] { "pressed level12", "sound btnsound", "spinner Large", "wait 2", "load Level12", "scene Level12" }, Events(Run("click 800 600")));
 		Assert.False(player.running);
 
 		Levels();
@@ -155,7 +155,7 @@ public class JobTests {
 	[Fact]
 	public void BackButtonReturnsToTheMenu() {
 		Levels();
-		Assert.Equal(new[] { "pressed backbtn", "sound btnsound", "spinner Large", "load MainMenu", "scene MainMenu", "interstitial requested", "interstitial shown" },
+		Assert.Equal(new[] { "pressed backbtn", "sound btnsound", "spinner Large", "wait 2", "load MainMenu", "scene MainMenu", "interstitial requested", "interstitial shown" },
 			Events(Run("click 150 120")));
 	}
 
