@@ -1,5 +1,5 @@
-// One test a job of ../shared/JOBS.md, each through the example's Player as the program joins the
-// scripts, with the branches that job rests on beside it.
+// One test for each thing the two scenes do, each through the example's Player as the program joins
+// the scripts, with the branches it rests on beside it.
 using System;
 using System.IO;
 using System.Linq;
